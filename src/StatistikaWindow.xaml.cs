@@ -89,19 +89,15 @@ namespace DalsaRio
 
         private void datePicker1_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
         {
+            listView1.Items.Clear();
             double promet = 0;
-            // Matches DatumIzdavanja exactly against the picked date, so only bills whose stored
-            // value equals that date with no time part appear. SelectedDate.Value throws if the
-            // picker is cleared.
-            foreach (var racun in dc.Racuns.Where(r => r.DatumIzdavanja == datePicker1.SelectedDate.Value))
+            foreach (var racun in dc.Racuns.Where(r => r.DatumIzdavanja.Date == datePicker1.SelectedDate))
             {
                 promet += (from a in dc.Artikals
                            join s in dc.StavkaRacunas on a.ID equals s.IDArtikla
                            where s.IDRacuna == racun.ID
                            select new { a, s }).Sum(x => x.a.Cena * x.s.Kolicina);
 
-                // Rows from earlier selections or from the constructor are not removed here, so a
-                // new date's bills are appended below them.
                 listView1.ItemsSource = null;
                 listView1.Items.Add(new
                 {
@@ -118,6 +114,7 @@ namespace DalsaRio
                     Suma = promet
                 });
             }
+            lblpromet.Content = promet + " din.";
         }
     }
 }
