@@ -41,7 +41,7 @@ namespace DalsaRio
                 promet += (from a in dc.Artikals
                           join s in dc.StavkaRacunas on a.ID equals s.IDArtikla 
                           where s.IDRacuna == racun.ID
-                          select new { a, s }).Sum(x => x.a.Cena * x.s.Kolicina);
+                          select new { a, s }).Sum(x => (double?)(x.a.Cena * x.s.Kolicina)) ?? 0;
 
                 // Items.Add is only allowed while ItemsSource is unset, so it is cleared before
                 // each add.
@@ -58,7 +58,7 @@ namespace DalsaRio
             }
                 
             // Groups line items by waiter and sorts by sales, highest first. The first group is
-            // the best waiter, and First throws if there are no line items.
+            // the best waiter; with no line items there is none and lblbest stays empty.
             var radnici = from r in dc.Racuns
                           join s in dc.StavkaRacunas on r.ID equals s.IDRacuna
                           group s by r.IDKonobara into tt
@@ -69,6 +69,10 @@ namespace DalsaRio
                               Radnik = tt.Key,
                               Suma = tt.Sum(x => x.Kolicina * x.Artikal.Cena)
                           };
+            if (!radnici.Any())
+            {
+                return;
+            }
             var radnikNajbolji = (from k in dc.Konobars where k.ID == radnici.First().Radnik select k.Username);
             // Suma from the top group in radnici, so the label shows the leading waiter's total
             // sales, not a count of bills.
@@ -96,7 +100,7 @@ namespace DalsaRio
                 promet += (from a in dc.Artikals
                            join s in dc.StavkaRacunas on a.ID equals s.IDArtikla
                            where s.IDRacuna == racun.ID
-                           select new { a, s }).Sum(x => x.a.Cena * x.s.Kolicina);
+                           select new { a, s }).Sum(x => (double?)(x.a.Cena * x.s.Kolicina)) ?? 0;
 
                 listView1.ItemsSource = null;
                 listView1.Items.Add(new
