@@ -76,8 +76,7 @@ namespace DalsaRio
             var radnikNajbolji = (from k in dc.Konobars where k.ID == radnici.First().Radnik select k.Username);
             // Suma from the top group in radnici, so the label shows the leading waiter's total
             // sales, not a count of bills.
-            double brojRacuna = brojRacuna = radnici.First().Suma;
-            lblbest.Content = radnikNajbolji.First().ToString() + " (" + brojRacuna + " din.)";
+            lblbest.Content = radnikNajbolji.First() + " (" + radnici.First().Suma + " din.)";
         }
         void PopuniArtikle()
         {
