@@ -84,7 +84,7 @@ namespace DalsaRio
                           join s in dc.StavkaRacunas on a.ID equals s.IDArtikla
                           group s by a.NazivArtikla into tt
                           orderby tt.Count() descending
-                          select new {naziv1 = tt.Key, broj1 = tt.Count()};
+                          select new {naziv = tt.Key, broj = tt.Count()};
            
             listView1.ItemsSource = artikli;
 
